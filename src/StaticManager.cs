@@ -333,9 +333,10 @@ public class StaticManager : MonoBehaviour
         {
             ecoGems = data.ecoGems;
             totalEcoGems = data.totalEcoGems;
-            // Settings such as difficulty and volumes are restored together with progress, while
-            // largerText is saved but not read back here.
+            // Settings such as difficulty, volumes and larger text are restored together with
+            // progress.
             difficulty = data.difficulty;
+            largerText = data.largerText;
             musicVolume = data.musicVolume;
             sfxVolume = data.sfxVolume;
             firstTimeInBiome = data.firstTimeInBiome;
