@@ -204,7 +204,7 @@ public static class Host
         }
         if (o.GetComponent<SpriteRenderer>() != null)
         {
-            parts.Add("at (" + Math.Round(o.transform.position.x) + ", " + Math.Round(o.transform.position.y) + ")");
+            parts.Add("at (" + (int)Math.Round(o.transform.position.x) + ", " + (int)Math.Round(o.transform.position.y) + ")");
         }
         ParticleSystem particles = o.GetComponent<ParticleSystem>();
         if (particles != null && particles.isPlaying)

@@ -1,7 +1,5 @@
 public static partial class Scenes
 {
     static void Biome() { }
-    static void Race() { }
-    static void RacePrefabs() { }
     static void BiomePrefabs() { }
 }

@@ -153,10 +153,11 @@ public class CollisionTexts : MonoBehaviour
         if (index == 0)
         {
             // Records that this text has been seen, in the StaticManager list for the player's
-            // animal.
+            // animal; the first time it is seen, the race pauses on the info panel.
             if (StaticManager.Instance.collisionTextsRabbit[aux] == false)
             {
                 StaticManager.Instance.collisionTextsRabbit[aux] = true;
+                timer.InfoTextPanelOnCollision();
             }
         }
         else if (index == 1)
@@ -164,6 +165,7 @@ public class CollisionTexts : MonoBehaviour
             if (StaticManager.Instance.collisionTextsFox[aux] == false)
             {
                 StaticManager.Instance.collisionTextsFox[aux] = true;
+                timer.InfoTextPanelOnCollision();
             }
         }
         else
@@ -171,6 +173,7 @@ public class CollisionTexts : MonoBehaviour
             if (StaticManager.Instance.collisionTextsWolf[aux] == false)
             {
                 StaticManager.Instance.collisionTextsWolf[aux] = true;
+                timer.InfoTextPanelOnCollision();
             }
         }
 
