@@ -25,15 +25,23 @@ public static class Host
         Engine.Reset();
         Scenes.Register();
         SceneManager.LoadScene(0);
-        Frames(3);
+        Frames(1);
         screen.Clear();
     }
 
+    /// <summary>
+    /// Runs frames; while the last one loads a scene, one more runs so that its scripts start.
+    /// </summary>
     public static void Frames(int count)
     {
         for (int i = 0; i < count && !Application.quitRequested; i++)
         {
+            int scene = SceneManager.GetActiveScene().buildIndex;
             Engine.Frame(FrameTime);
+            if (i == count - 1 && scene != SceneManager.GetActiveScene().buildIndex)
+            {
+                count++;
+            }
         }
     }
 

@@ -1,5 +1,0 @@
-public static partial class Scenes
-{
-    static void Biome() { }
-    static void BiomePrefabs() { }
-}
