@@ -27,16 +27,16 @@ public static partial class Scenes
             scenery.AddComponent<BiomeObject>();
             sceneryPrefabs[i] = scenery;
         }
-        GameObject foxes = sceneryPrefabs[Try("16")];
+        GameObject foxes = sceneryPrefabs[SceneryIndex("16")];
         foxes.AddComponent<Animator>();
         foxes.AddComponent<BiomeAnimal2>();
-        sceneryPrefabs[Try("14")].AddComponent<BiomeAnimal4>();
-        Eagle eagle = sceneryPrefabs[Try("20")].AddComponent<Eagle>();
+        sceneryPrefabs[SceneryIndex("14")].AddComponent<BiomeAnimal4>();
+        Eagle eagle = sceneryPrefabs[SceneryIndex("20")].AddComponent<Eagle>();
         eagle.image1 = new Sprite { name = "EagleWingsUp" };
         eagle.image2 = new Sprite { name = "EagleWingsDown" };
     }
 
-    static int Try(string scenery)
+    static int SceneryIndex(string scenery)
     {
         return System.Array.IndexOf(Scenery, scenery);
     }
