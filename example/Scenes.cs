@@ -122,9 +122,8 @@ public static partial class Scenes
         GameObject sfx = Make("SFXSlider", canvas);
         sfx.AddComponent<SFXSlider>().slider = sfx.AddComponent<Slider>();
         Label("Settings_sfx", sfx);
-        GameObject largerTextButton = Make("LargerTextButton", canvas);
+        GameObject largerTextButton = Button("LargerTextButton", canvas, sounds.UIButton);
         LargerText largerText = largerTextButton.AddComponent<LargerText>();
-        largerTextButton.AddComponent<Button>().onClick.AddListener(sounds.UIButton);
         largerTextButton.GetComponent<Button>().onClick.AddListener(largerText.LargerTextToggle);
         largerText.largerTextUnchecked = Panel("LargerTextUnchecked", largerTextButton);
         largerText.largerTextChecked = Panel("LargerTextChecked", largerTextButton);
