@@ -83,7 +83,6 @@ public static partial class Scenes
         GameObject bacterium = LanePrefab("Bacterium", "Bacterium");
         GameObject gem = LanePrefab("EcoGem", "Eco Gem");
         GameObject[] gains = { LanePrefab("Carrot", "Carrot"), LanePrefab("Rabbit", "Rabbit"), LanePrefab("Fox", "Fox") };
-        LanePrefab("Wolf", "Wolf");
         GameObject finishLine = Engine.Prefab("FinishLine");
         finishLine.AddComponent<SpriteRenderer>();
         finishLine.AddComponent<FinishLine>();

@@ -12,7 +12,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-    protected readonly string folder = Directory.CreateTempSubdirectory("ecorun").FullName;
+    protected readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
 
     protected GameTest()
     {

@@ -341,7 +341,7 @@ namespace UnityEngine
         /// </summary>
         public static string persistentDataPath
         {
-            get => Directory.CreateDirectory(dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "EcoRun")).FullName;
+            get => Directory.CreateDirectory(dataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "game")).FullName;
             set => dataPath = value;
         }
 
