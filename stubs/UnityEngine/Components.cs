@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum ForceMode2D
     {
-        Force, Impulse
+        Impulse
     }
 
     public class Rigidbody2D : Component
@@ -18,9 +18,12 @@ namespace UnityEngine
         public float gravityScale = 1;
         public float mass = 1;
 
+        /// <summary>
+        /// An impulse: adds force over mass to the velocity.
+        /// </summary>
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * (Time.deltaTime / mass);
+            velocity += force / mass;
         }
     }
 

@@ -108,7 +108,6 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.now += Time.deltaTime;
             Time.realNow += seconds;
@@ -275,7 +274,6 @@ namespace UnityEngine
         internal static double realNow;
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time => (float)now;
     }
 
@@ -286,7 +284,7 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began, Moved, Stationary, Ended, Canceled
+        Began, Ended
     }
 
     public struct Touch
