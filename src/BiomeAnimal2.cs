@@ -36,7 +36,7 @@ public class BiomeAnimal2 : MonoBehaviour
             // MoveTowards stops at the target, so if a leg lasts longer than the walk needs, the
             // animal just stands at the marker with the walk animation still playing. Speed is 0.5
             // units per second.
-            transform.position = Vector3.MoveTowards(transform.localPosition, left.transform.position, 0.5f * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, left.transform.position, 0.5f * Time.deltaTime);
         }
         else if (state == State.idle)
         {
@@ -46,7 +46,7 @@ public class BiomeAnimal2 : MonoBehaviour
         {
             gameObject.transform.rotation = Rotation(0, 90, 0);
             animator.SetBool("Walk", true);
-            transform.position = Vector3.MoveTowards(transform.localPosition, right.transform.position, 0.5f * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, right.transform.position, 0.5f * Time.deltaTime);
         }
     }
 

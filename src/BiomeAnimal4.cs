@@ -39,7 +39,7 @@ public class BiomeAnimal4 : MonoBehaviour
             // The Y and Z angles differ by direction (195/-13 going left, 0/13 going right).
             // rotationX adds the rocking on top of either pose.
             gameObject.transform.rotation = Rotation(rotationX, 195, -13);
-            transform.position = Vector3.MoveTowards(transform.localPosition, left.transform.position, 0.5f * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, left.transform.position, 0.5f * Time.deltaTime);
         }
         else if (state == State.idle)
         {
@@ -55,7 +55,7 @@ public class BiomeAnimal4 : MonoBehaviour
         else
         {
             gameObject.transform.rotation = Rotation(rotationX, 0, 13);
-            transform.position = Vector3.MoveTowards(transform.localPosition, right.transform.position, 0.5f * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, right.transform.position, 0.5f * Time.deltaTime);
         }
     }
 

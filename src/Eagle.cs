@@ -31,12 +31,12 @@ public class Eagle : MonoBehaviour
         if (goTo == GoTo.right)
         {
             gameObject.transform.rotation = Rotation(0, 180, 0);
-            transform.position = Vector3.MoveTowards(transform.localPosition, right.transform.position, 3.0f * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, right.transform.position, 3.0f * Time.deltaTime);
         }
         else
         {
             gameObject.transform.rotation = Rotation(0, 0, 0);
-            transform.position = Vector3.MoveTowards(transform.localPosition, left.transform.position, 3.0f * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, left.transform.position, 3.0f * Time.deltaTime);
         }
 
         // Direction flips only when x goes past ±10. If the markers lie inside that range, the

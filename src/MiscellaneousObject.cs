@@ -10,7 +10,7 @@ public class MiscellaneousObject : MonoBehaviour
     private int speed = 4;
     void Update()
     {
-        transform.position = Vector3.MoveTowards(transform.localPosition, follow.transform.position, speed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, follow.transform.position, speed * Time.deltaTime);
         if (gameObject.transform.position.y < -1)
         {
             Destroy(gameObject);

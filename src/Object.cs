@@ -52,7 +52,7 @@ public class Object : MonoBehaviour
         {
             speed = 6;
         }
-        transform.position = Vector3.MoveTowards(transform.localPosition, follow.transform.position, speed * Time.deltaTime);
+        transform.position = Vector3.MoveTowards(transform.position, follow.transform.position, speed * Time.deltaTime);
         if (gameObject.transform.position.y < -1)
         {
             Destroy(gameObject);

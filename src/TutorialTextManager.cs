@@ -97,9 +97,8 @@ public class TutorialTextManager : MonoBehaviour
                                 girlAnimator.SetTrigger("Exit");
                                 dialogue1.SetActive(false);
                                 // The next text is not shown here; the coroutine shows it after
-                                // the exit animation. Between the increment and that delay, a
-                                // click sees index 1 while the coroutine may not yet have started
-                                // the text.
+                                // the exit animation. Clicks wait until that text has appeared.
+                                gameText.canClick = false;
                                 StartCoroutine(ExitAnimation());
                             }
                             break;
@@ -145,6 +144,7 @@ public class TutorialTextManager : MonoBehaviour
                             {
                                 index++;
                                 dialogue5.SetActive(false);
+                                gameText.canClick = false;
                                 StartCoroutine(GirlEnterAnimation());
                             }
                             break;
@@ -176,7 +176,7 @@ public class TutorialTextManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads index when it resumes, which is 1 if no further advance happened in the 1.5 seconds.
+    /// Reads index when it resumes, which is still 1, as clicks wait for the text it shows.
     /// </summary>
     IEnumerator ExitAnimation()
     {

@@ -73,6 +73,11 @@ public class TextTests : GameTest
             Host.Click("CloseSettings");
             Assert.Equal(Manager.GetText(keys[step]) + " ", TextOf(shownIn[step]));
             Host.Click();
+            if (step == 0 || step == 5)
+            {
+                // A click while the girl leaves or comes back must not skip the next text.
+                Host.Click();
+            }
         }
         Host.Wait(0.8f);
         Assert.False(Shown("UnderstoodButton"));
