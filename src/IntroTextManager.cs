@@ -41,12 +41,12 @@ public class IntroTextManager : MonoBehaviour
             if (raycastResults.Any(result => result.gameObject.name.Equals("SettingsButton")) == false)
             {
                 // A first click while a text is still being written shows all of it at once; the
-                // next click moves on.
+                // next click moves on. Before the first text has begun, a click does nothing.
                 if (gameText.coroutineRunning == true)
                 {
                     gameText.ShowEntireText(textsToShow[index], text);
                 }
-                else
+                else if (text.text != "")
                 {
                     // After the last text, index reaches the array length, and that stops further
                     // clicks.

@@ -33,6 +33,7 @@ public class TextTests : GameTest
         Assert.False(Shown("Dialogue"));
         Host.Wait(0.2f);
         Assert.True(Shown("Dialogue"));
+        Host.Click();
         Host.Wait(3);
         Host.Click("SettingsButton");
         Host.Click("CloseSettings");
