@@ -104,7 +104,7 @@ public class CollisionTexts : MonoBehaviour
         }
         showCollisionText = true;
         // Uses the first Animator found on this object or its children.
-        textAnimator = (transform as Transform).GetComponentInChildren<Animator>();
+        textAnimator = transform.GetComponentInChildren<Animator>();
     }
 
     // show the collision text when the player crashes with an obstacle
