@@ -18,7 +18,7 @@ public class ObjectManager : MonoBehaviour
     /// The race must be set in Awake, because Start hands it straight to the spawn coroutine.
     /// </summary>
     void Awake() {
-        gameObject.GetComponent<RaceManager>().ChoooseRace();
+        gameObject.GetComponent<RaceManager>().ChooseRace();
     }
 
     void Start()

@@ -9,7 +9,7 @@ public class RaceManager : MonoBehaviour
     /// pool is chosen; otherwise the first unfinished story race is used. The story loop's length
     /// comes from rabbitRaces for every animal.
     /// </summary>
-    public void ChoooseRace() {
+    public void ChooseRace() {
         if(StaticManager.Instance.upgradesDone[9] && StaticManager.Instance.upgradesDone[16] == false) {
             if(StaticManager.Instance.foxRaces[4]) {
                 // Resources.LoadAll returns assets in no guaranteed order, so story index i
