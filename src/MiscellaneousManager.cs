@@ -29,9 +29,9 @@ public class MiscellaneousManager : MonoBehaviour
         int y = Random.Range(0, 2);
         if(x == 0) {
             if(y == 1) {
-                Instantiate(miscellaneousObjects[x], transform.position + offset[y + 2], PlayerRotation(0,180,10.4f));
+                Instantiate(miscellaneousObjects[x], transform.position + offset[y + 2], Rotation(0,180,10.4f));
             }else {
-                Instantiate(miscellaneousObjects[x], transform.position + offset[y + 2], PlayerRotation(0,0,-10.4f));
+                Instantiate(miscellaneousObjects[x], transform.position + offset[y + 2], Rotation(0,0,-10.4f));
             }
         }else {
             GameObject objClone = Instantiate(miscellaneousObjects[x], transform.position + offset[y], Quaternion.identity);
@@ -39,7 +39,7 @@ public class MiscellaneousManager : MonoBehaviour
         }
     }
 
-    Quaternion PlayerRotation(float angleX, float angleY, float angleZ ) {
+    Quaternion Rotation(float angleX, float angleY, float angleZ ) {
         float x = angleX * Mathf.Deg2Rad;
         float y = angleY * Mathf.Deg2Rad;
         float z = angleZ * Mathf.Deg2Rad;
