@@ -59,7 +59,7 @@ public class IntroTextManager : MonoBehaviour
             }
         }
         // once text is over, the difficulty buttons will appear
-        if (index >= 4)
+        if (index >= textsToShow.Length)
         {
             difficultyButtons.gameObject.SetActive(true);
         }
